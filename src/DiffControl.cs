@@ -636,30 +636,30 @@ namespace Quest.Toad.Diff {
 
         /// <summary>
         /// The editor's own scroll is mirrored to the separate scroll bar. The delta from the last
-        /// known top line is passed to SynchScroll. Nothing is done while a sync is moving this
-        /// pane.
+        /// known top line is passed to SynchScroll. While a sync is moving this pane, only its
+        /// scroll bar and last known top line follow.
         /// </summary>
         private void edFileA_ViewVerticalScroll(object sender, EditorViewEventArgs e) {
+            if (vsbFileA.Value != edFileA.SelectedView.FirstVisibleDisplayLineIndex) {
+                vsbFileA.Value = edFileA.SelectedView.FirstVisibleDisplayLineIndex;
+            }
             if (!synchScrolling) {
-                if (vsbFileA.Value != edFileA.SelectedView.FirstVisibleDisplayLineIndex) {
-                    vsbFileA.Value = edFileA.SelectedView.FirstVisibleDisplayLineIndex;
-                }
                 // The delta has to be computed before fileAOldIndex is updated below.
                 SynchScroll(MasterSide.Left, edFileA, edFileB, edFileA.SelectedView.FirstVisibleDisplayLineIndex - fileAOldIndex);
-                fileAOldIndex = edFileA.SelectedView.FirstVisibleDisplayLineIndex;
                 pnlCenter.Invalidate();
             }
+            fileAOldIndex = edFileA.SelectedView.FirstVisibleDisplayLineIndex;
         }
 
         private void edFileB_ViewVerticalScroll(object sender, EditorViewEventArgs e) {
+            if (vsbFileB.Value != edFileB.SelectedView.FirstVisibleDisplayLineIndex) {
+                vsbFileB.Value = edFileB.SelectedView.FirstVisibleDisplayLineIndex;
+            }
             if (!synchScrolling) {
-                if (vsbFileB.Value != edFileB.SelectedView.FirstVisibleDisplayLineIndex) {
-                    vsbFileB.Value = edFileB.SelectedView.FirstVisibleDisplayLineIndex;
-                }
                 SynchScroll(MasterSide.Right, edFileB, edFileA, edFileB.SelectedView.FirstVisibleDisplayLineIndex - fileBOldIndex);
-                fileBOldIndex = edFileB.SelectedView.FirstVisibleDisplayLineIndex;
                 pnlCenter.Invalidate();
             }
+            fileBOldIndex = edFileB.SelectedView.FirstVisibleDisplayLineIndex;
         }
 
         private void vsbFileA_ValueChanged(object sender, EventArgs e) {
@@ -875,6 +875,9 @@ namespace Quest.Toad.Diff {
 
         private void splitTimer_Tick(object sender, EventArgs e) {
             pnlLeft.Width = pnlLeft.Width + (xPos - xStartPos);
+            // The centre panel has moved under the mouse, which now stands at xStartPos again, so
+            // the same movement is not applied twice.
+            xPos = xStartPos;
             pnlCenter.Invalidate();
         }
 

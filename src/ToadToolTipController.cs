@@ -3,10 +3,12 @@ using System.Windows.Forms;
 
 namespace Quest.Toad.Controls {
     /// <summary>
-    /// Shows a control's title as its tool tip on hover; a null or empty title shows none.
+    /// Shows a control's title as its tool tip on hover, also while its form is not active; a null
+    /// or empty title shows none.
     /// </summary>
     public class ToadToolTipController : ToolTip {
         public ToadToolTipController(IContainer container) : base(container) {
+            ShowAlways = true;
         }
 
         public void SetTitle(Control control, string title) {

@@ -172,6 +172,8 @@ namespace Quest.Toad.Diff.Tests {
                 vsbFileA.Value++;
             }
             Assert.Equal(35, CenterLine(edFileB));
+            Find<ActiproSoftware.WinUICore.ScrollBar>("vsbFileB").Value++;
+            Assert.Equal(new[] { 46, 36 }, new[] { CenterLine(edFileA), CenterLine(edFileB) });
             edFileA.SelectedView.FirstVisibleX = 40;
             Assert.Equal(40, edFileB.SelectedView.FirstVisibleX);
         }
@@ -181,33 +183,56 @@ namespace Quest.Toad.Diff.Tests {
             Control pnlLeft = Find<Control>("pnlLeft"), pnlCenter = Find<Control>("pnlCenter");
             Assert.InRange(pnlLeft.Width, (control.Width - pnlCenter.Width) / 2 - 1, (control.Width - pnlCenter.Width) / 2);
             int width = pnlLeft.Width;
+            // The screen's own pointer is kept off the centre strip, which moves during the drag.
+            Cursor.Position = Point.Empty;
             Call(pnlCenter, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 20, 10, 0));
             Call(pnlCenter, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 60, 10, 0));
-            Call(pnlCenter, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 60, 10, 0));
+            for (int tick = 0; tick < 5; tick++) {
+                System.Threading.Thread.Sleep(60);
+                Application.DoEvents();
+            }
+            Call(pnlCenter, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 20, 10, 0));
             Assert.Equal(width + 40, pnlLeft.Width);
             double proportion = (double)pnlLeft.Width / control.Width;
             form.ClientSize = new Size(1000, 500);
             Assert.Equal(proportion, (double)pnlLeft.Width / control.Width, 2);
         }
 
-        [Fact]
-        public void LegendDialogAppliesTheChosenStyle() {
-            control.CompareStrings("a", "a\nnew");
+        /// <summary>
+        /// Clicks the inserted-line legend and, once its modal dialog is up, picks a colour (as the
+        /// colour dialog would), optionally presses Default and Bold, then closes with the button.
+        /// </summary>
+        private void EditInsertStyle(Color color, bool useDefault, string closeButton) {
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += delegate {
                 DiffStyleDialog dialog = Application.OpenForms.OfType<DiffStyleDialog>().FirstOrDefault();
                 if (dialog != null) {
                     timer.Stop();
+                    dialog.Controls.Find("pnlColor", false)[0].BackColor = color;
                     ((CheckBox)dialog.Controls.Find("chkBold", false)[0]).Checked = true;
-                    ((Button)dialog.Controls.Find("btnDefault", false)[0]).PerformClick();
-                    ((Button)dialog.Controls.Find("btnOK", false)[0]).PerformClick();
+                    if (useDefault) {
+                        ((Button)dialog.Controls.Find("btnDefault", false)[0]).PerformClick();
+                    }
+                    ((Button)dialog.Controls.Find(closeButton, false)[0]).PerformClick();
                 }
             };
             timer.Start();
             Call(Find<Control>("pnlInsLegend"), "OnClick", EventArgs.Empty);
+        }
+
+        [Fact]
+        public void LegendDialogAppliesTheStyleDefaultRestoresAndCancelKeeps() {
+            control.CompareStrings("a", "a\nnew");
             HighlightingStyle style = ((HighlightingStyleSpanIndicator)edFileB.Document.SpanIndicatorLayers["LineDiffLayer"][0].Indicator).Style;
-            Assert.Equal(DefaultableBoolean.True, style.Bold);
-            Assert.Equal(Color.PaleGreen, style.BackColor);
+            EditInsertStyle(Color.Red, false, "btnCancel");
+            Assert.Equal(new object[] { Color.PaleGreen, DefaultableBoolean.Default }, new object[] { edFileB.Document.Lines[1].BackColor, style.Bold });
+            try {
+                EditInsertStyle(Color.Red, false, "btnOK");
+                Assert.Equal(new object[] { Color.Red, Color.Red, DefaultableBoolean.True }, new object[] { edFileB.Document.Lines[1].BackColor, style.BackColor, style.Bold });
+            } finally {
+                EditInsertStyle(Color.Red, true, "btnOK");
+            }
+            Assert.Equal(Color.PaleGreen, edFileB.Document.Lines[1].BackColor);
         }
 
         [Fact]
