@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Quest.Toad.Diff;
 using Quest.Toad.Exceptions;
 
 namespace Quest.Toad.Diff.Example {

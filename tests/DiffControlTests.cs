@@ -261,7 +261,17 @@ namespace Quest.Toad.Diff.Tests {
             control.CompareStrings("a\nb", "a\nb\nc\nd");
             Assert.Equal(Color.Black, edFileA.Document.Lines[1].BorderTopColor);
             Assert.Equal(new[] { Color.Empty, Color.Empty, Color.PaleGreen, Color.PaleGreen }, edFileB.Document.Lines.Select(line => line.BackColor));
-            Assert.False(Find<ActiproSoftware.WinUICore.ScrollBar>("vsbFileA").Enabled);
+        }
+
+        [Fact]
+        public void ScrollBarStopsWithTheLastLineAtTheBottomAndShortTextsDisableIt() {
+            control.CompareStrings(Lines(200, i => "a" + i), Lines(200, i => "b" + i));
+            ActiproSoftware.WinUICore.ScrollBar vsbFileA = Find<ActiproSoftware.WinUICore.ScrollBar>("vsbFileA");
+            vsbFileA.Value = 1000;
+            Assert.Equal(200 - edFileA.SelectedView.VisibleDisplayLineCount, edFileA.SelectedView.FirstVisibleDisplayLineIndex);
+            control.CompareStrings("a", "b");
+            Assert.False(vsbFileA.Enabled);
+            Assert.Equal(0, edFileA.SelectedView.FirstVisibleDisplayLineIndex);
         }
 
         [Fact]
