@@ -11,7 +11,7 @@ namespace Quest.Toad.Editor {
         public static SyntaxLanguage LanguageForKey(string key) {
             SyntaxLanguage language;
             if (!languages.TryGetValue(key, out language)) {
-                language = new SyntaxLanguage(key);
+                language = new SyntaxLanguage();
                 languages.Add(key, language);
             }
             return language;
