@@ -846,6 +846,7 @@ namespace Quest.Toad.Diff {
                     splitting = true;
                     Cursor = Cursors.SizeWE;
                     xStartPos = e.X;
+                    xPos = e.X;
                     splitTimer.Enabled = true;
                 }
             }
@@ -1030,6 +1031,7 @@ namespace Quest.Toad.Diff {
                 edFileA.Invalidate();
                 edFileB.Invalidate();
             }
+            dlg.Dispose();
         }
 
         private void pnlDelLegend_Click(object sender, EventArgs e) {
@@ -1044,6 +1046,7 @@ namespace Quest.Toad.Diff {
                 edFileA.Invalidate();
                 edFileB.Invalidate();
             }
+            dlg.Dispose();
         }
 
         private void pnlModLegend_Click(object sender, EventArgs e) {
@@ -1058,6 +1061,7 @@ namespace Quest.Toad.Diff {
                 edFileA.Invalidate();
                 edFileB.Invalidate();
             }
+            dlg.Dispose();
         }
 
         private void pnlCharLegend_Click(object sender, EventArgs e) {
@@ -1072,6 +1076,7 @@ namespace Quest.Toad.Diff {
                 edFileA.Invalidate();
                 edFileB.Invalidate();
             }
+            dlg.Dispose();
         }
 
         private void pnlInsLegend_Paint(object sender, PaintEventArgs e) {
@@ -1111,12 +1116,12 @@ namespace Quest.Toad.Diff {
             if (strikeout) {
                 style.StrikeOutStyle = HighlightingStyleLineStyle.Solid;
             } else {
-                style.StrikeOutStyle = HighlightingStyleLineStyle.Dotted;
+                style.StrikeOutStyle = HighlightingStyleLineStyle.None;
             }
             if (underline) {
                 style.UnderlineStyle = HighlightingStyleLineStyle.Solid;
             } else {
-                style.UnderlineStyle = HighlightingStyleLineStyle.Dotted;
+                style.UnderlineStyle = HighlightingStyleLineStyle.None;
             }
         }
 

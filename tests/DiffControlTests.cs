@@ -193,6 +193,10 @@ namespace Quest.Toad.Diff.Tests {
             }
             Call(pnlCenter, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 20, 10, 0));
             Assert.Equal(width + 40, pnlLeft.Width);
+            // A click on another point of the grip, with no movement, leaves the split where it is.
+            Call(pnlCenter, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 25, 10, 0));
+            Call(pnlCenter, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 25, 10, 0));
+            Assert.Equal(width + 40, pnlLeft.Width);
             double proportion = (double)pnlLeft.Width / control.Width;
             form.ClientSize = new Size(1000, 500);
             Assert.Equal(proportion, (double)pnlLeft.Width / control.Width, 2);
@@ -228,7 +232,8 @@ namespace Quest.Toad.Diff.Tests {
             Assert.Equal(new object[] { Color.PaleGreen, DefaultableBoolean.Default }, new object[] { edFileB.Document.Lines[1].BackColor, style.Bold });
             try {
                 EditInsertStyle(Color.Red, false, "btnOK");
-                Assert.Equal(new object[] { Color.Red, Color.Red, DefaultableBoolean.True }, new object[] { edFileB.Document.Lines[1].BackColor, style.BackColor, style.Bold });
+                Assert.Equal(new object[] { Color.Red, Color.Red, DefaultableBoolean.True, HighlightingStyleLineStyle.None, HighlightingStyleLineStyle.None },
+                    new object[] { edFileB.Document.Lines[1].BackColor, style.BackColor, style.Bold, style.StrikeOutStyle, style.UnderlineStyle });
             } finally {
                 EditInsertStyle(Color.Red, true, "btnOK");
             }
@@ -265,7 +270,10 @@ namespace Quest.Toad.Diff.Tests {
 
         [Fact]
         public void ScrollBarStopsWithTheLastLineAtTheBottomAndShortTextsDisableIt() {
+            // Compared before the form shows, as the example host does.
+            form.Hide();
             control.CompareStrings(Lines(200, i => "a" + i), Lines(200, i => "b" + i));
+            form.Show();
             ActiproSoftware.WinUICore.ScrollBar vsbFileA = Find<ActiproSoftware.WinUICore.ScrollBar>("vsbFileA");
             vsbFileA.Value = 1000;
             Assert.Equal(200 - edFileA.SelectedView.VisibleDisplayLineCount, edFileA.SelectedView.FirstVisibleDisplayLineIndex);
